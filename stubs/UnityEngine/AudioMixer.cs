@@ -1,0 +1,20 @@
+// Stand-in for Unity: an audio mixer asset holding named levels.
+using System.Collections.Generic;
+
+namespace UnityEngine.Audio;
+
+public class AudioMixer : Object
+{
+    Dictionary<string, float> values = new Dictionary<string, float>();
+
+    public bool SetFloat(string name, float value)
+    {
+        values[name] = value;
+        return true;
+    }
+
+    public bool GetFloat(string name, out float value)
+    {
+        return values.TryGetValue(name, out value);
+    }
+}
