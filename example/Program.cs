@@ -111,9 +111,9 @@ public static class Program
         Console.WriteLine(FormattableString.Invariant($"mixer: Music {music} Sound {sound}"));
         foreach (Collider collider in Object.FindObjectsOfType<Collider>())
         {
-            Vector3 at = collider.transform.position;
             if (collider.enabled)
             {
+                Vector3 at = collider.transform.position;
                 Console.WriteLine(FormattableString.Invariant($"{collider.gameObject.name} at {at.x:0.0} {at.z:0.0}"));
             }
         }
