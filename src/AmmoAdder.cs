@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Pickup that gives 50 ammo to whatever enters its trigger, then hides itself until its parent
-/// spawner shows it again.
+/// Pickup that gives 50 ammo to the player that enters its trigger, then hides itself until its
+/// parent spawner shows it again.
 /// </summary>
 public class AmmoAdder : MonoBehaviour
 {
@@ -14,7 +14,12 @@ public class AmmoAdder : MonoBehaviour
     }
     private void OnTriggerEnter(Collider other)
     {
-        other.gameObject.GetComponent<PlayerController>().AddAmmo(50);
+        PlayerController player = other.gameObject.GetComponent<PlayerController>();
+        if (player == null)
+        {
+            return;
+        }
+        player.AddAmmo(50);
         // Started by name on the spawner, so the coroutine keeps running after this object is
         // deactivated on the next line.
         parentSpawner.StartCoroutine("RespawnItem");

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Pickup that gives 1 health to whatever enters its trigger, then hides until respawned.
+/// Pickup that gives 1 health to whatever with health enters its trigger, then hides until
+/// respawned.
 /// </summary>
 public class HealthAdder : MonoBehaviour
 {
@@ -13,7 +14,12 @@ public class HealthAdder : MonoBehaviour
     }
     private void OnTriggerEnter(Collider other)
     {
-        other.gameObject.GetComponent<Health>().AddHealth(1);
+        Health health = other.gameObject.GetComponent<Health>();
+        if (health == null)
+        {
+            return;
+        }
+        health.AddHealth(1);
         parentSpawner.StartCoroutine("RespawnItem");
         gameObject.SetActive(false);
         

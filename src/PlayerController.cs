@@ -31,8 +31,7 @@ public class PlayerController : MonoBehaviour
     public void Move(float x, float y)
     {
 
-        // The vertical force is the player's current height, not an input.
-        Vector3 force = new Vector3(x * speeed, transform.position.y, y * speeed);
+        Vector3 force = new Vector3(x * speeed, 0, y * speeed);
         rigidBody.AddForce(force);
         // Input within ±0.1 on both axes counts as standing still for the animator.
         if (x > 0.1f || x < -0.1f || y > 0.1f || y < -0.1f)

@@ -15,11 +15,8 @@ public class WaveMaker : MonoBehaviour
     public void NewWave() {
         if (GameData.score >= scoreBlock)
         {
-            // The counter goes up before activation, so child 0 is never used: waveSize 3
-            // activates children 1 to 3.
             while (activeChildrenCount < waveSize)
             {
-                activeChildrenCount++;
                 if (transform.childCount <= activeChildrenCount)
                 {
                     break;
@@ -28,6 +25,7 @@ public class WaveMaker : MonoBehaviour
                 {
                     transform.GetChild(activeChildrenCount).gameObject.SetActive(true);
                 }           
+                activeChildrenCount++;
             }
         }
     }

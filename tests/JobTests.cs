@@ -114,7 +114,7 @@ public class JobTests
         Play(1);
         Vector3 player = GameObject.Find("Player").transform.position;
         GameObject enemy = Enemies()[0];
-        Assert.Equal(2, Enemies().Length);
+        Assert.True(Enemies().Length == 2 && enemy.transform == enemy.transform.parent.GetChild(0));
         Assert.True(Vector3.Distance(enemy.transform.position, player) >= 5);
         GameObject.Find("Player").transform.position = new Vector3(0, 0, 8);
         enemy.transform.position = new Vector3(0, 0, 5);

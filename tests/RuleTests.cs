@@ -31,7 +31,7 @@ public class RuleTests
         Play("wait 1");
         GameObject pool = new GameObject();
         pool.SetActive(false);
-        WaveMaker waves = Scenes.Add<WaveMaker>(pool, "waveSize", 1, "scoreBlock", 30);
+        WaveMaker waves = Scenes.Add<WaveMaker>(pool, "waveSize", 2, "scoreBlock", 30);
         for (int i = 0; i < 2; i++)
         {
             new GameObject().transform.parent = pool.transform;
@@ -40,10 +40,10 @@ public class RuleTests
         pool.SetActive(true);
         waves.NewWave();
         JobTests.Run("wait 2");
-        Assert.False(pool.transform.GetChild(1).gameObject.activeSelf);
+        Assert.False(pool.transform.GetChild(0).gameObject.activeSelf);
         GameData.score = 30;
         JobTests.Run("wait 1");
-        Assert.True(pool.transform.GetChild(1).gameObject.activeSelf);
+        Assert.True(pool.transform.GetChild(0).gameObject.activeSelf && pool.transform.GetChild(1).gameObject.activeSelf);
     }
 
     [Fact]
