@@ -14,9 +14,9 @@ public class Bullet : MonoBehaviour
     /// Faces the aim point, but the impulse follows the fire point's forward axis, so both should
     /// point the same way.
     /// </summary>
-    public void Shooted(Transform lookTarget,Transform orginPos)
+    public void Shooted(Transform lookTarget,Transform originPos)
     {
         transform.LookAt(lookTarget.position);
-        rigidBody.AddForce(orginPos.forward * fireSpeed,ForceMode.Impulse);
+        rigidBody.AddForce(originPos.forward * fireSpeed,ForceMode.Impulse);
     }
 }

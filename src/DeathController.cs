@@ -44,7 +44,7 @@ public class DeathController : MonoBehaviour
         {
             playerDie.StartCoroutine("DamageFlickering");
             // The player gets 1.4 seconds of invincibility after each non-lethal hit.
-            health.StartCoroutine("Invecibility");
+            health.StartCoroutine("Invincibility");
         }
         else 
         {

@@ -23,19 +23,19 @@ public class EnemyNavMesh : MonoBehaviour
 
     private void OnEnable()
     {
-        RerollPossition();
+        RerollPosition();
     }
 
     /// <summary>
     /// Retries recursively until the point is at least spawnRadius from the player; if the box lies
     /// wholly inside that radius this never ends.
     /// </summary>
-    void RerollPossition()
+    void RerollPosition()
     {
         agent.Warp(new Vector3(Random.Range(min.x, max.x), 0, Random.Range(min.y, max.y)));
         if (Vector3.Distance(transform.position, target.transform.position) < spawnRadius) 
         {
-            RerollPossition();
+            RerollPosition();
         }
     }
 

@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class GameData : MonoBehaviour
 {
-    public const string VerticalAxsis = "Vertical";
-    public const string HorizontalAxsis = "Horizontal";
+    public const string VerticalAxis = "Vertical";
+    public const string HorizontalAxis = "Horizontal";
 
     /// <summary>
     /// Static, so the current run's score is shared and readable without an instance.

@@ -8,7 +8,7 @@ using System.Collections;
 public class Health : MonoBehaviour
 {
     [SerializeField] float health;
-    bool invicible;
+    bool invincible;
     float startHealth;
 
     AudioSource audioSource;
@@ -38,7 +38,7 @@ public class Health : MonoBehaviour
 
     public void TakeDamage(float damage) 
     {
-        if (!invicible)
+        if (!invincible)
         {
             // A hit that lands exactly on 0 counts as lethal, for example 1 health taking 1
             // damage.
@@ -55,19 +55,19 @@ public class Health : MonoBehaviour
         }
     }
 
-    IEnumerator Invecibility()
+    IEnumerator Invincibility()
     {
-        invicible = true;
+        invincible = true;
         yield return new WaitForSeconds(1.4f);
-        invicible = false;
+        invincible = false;
     }
 
     public float GetHealth() {
         return health;
     }
 
-    public bool GetInvecibility()
+    public bool GetInvincibility()
     {
-        return invicible;
+        return invincible;
     }
 }

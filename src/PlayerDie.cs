@@ -32,7 +32,7 @@ public class PlayerDie : MonoBehaviour
         yield return new WaitForSeconds(0.2f);
         model.SetActive(true);
         // Blinks again, 0.2 s off and 0.2 s on, until the invincibility window ends.
-        if (health.GetInvecibility())
+        if (health.GetInvincibility())
         {    
             yield return new WaitForSeconds(0.2f);
             StartCoroutine("DamageFlickering");

@@ -18,8 +18,8 @@ public class PlayerInput : MonoBehaviour
     /// </summary>
     void Update()
     {
-         x = Input.GetAxis(GameData.HorizontalAxsis);
-         y = Input.GetAxis(GameData.VerticalAxsis);
+         x = Input.GetAxis(GameData.HorizontalAxis);
+         y = Input.GetAxis(GameData.VerticalAxis);
 
         if (Input.GetButtonDown("Fire1")) 
         {

@@ -141,12 +141,12 @@ public class JobTests
             enemy.position = new Vector3(0, 0, 0.5f);
             Run("wait 1");
             Assert.Equal(left, health.GetHealth());
-            Assert.True(health.GetInvecibility() && player.GetComponent<AudioSource>().isPlaying);
+            Assert.True(health.GetInvincibility() && player.GetComponent<AudioSource>().isPlaying);
             Assert.False(player.transform.GetChild(0).gameObject.activeSelf);
             enemy.position = new Vector3(-9, 0, -9);
             Run(rest);
         }
-        Assert.True(player.transform.GetChild(0).gameObject.activeSelf && !health.GetInvecibility());
+        Assert.True(player.transform.GetChild(0).gameObject.activeSelf && !health.GetInvincibility());
         enemy.position = new Vector3(0, 0, 0.5f);
         Run("wait 2");
         Assert.Null(GameObject.Find("MainUI"));
