@@ -24,7 +24,7 @@ public class EnemyController : MonoBehaviour
     private void OnDisable()
     {
         // Every deactivation counts as one enemy gone, whatever the cause.
-        waveMaker.SetActiveChildCount(1);
+        waveMaker.LowerActiveChildCount(1);
     }
 
     public void SetWaveMaker(WaveMaker waveMakerInParent)

@@ -48,7 +48,7 @@ public class WaveMaker : MonoBehaviour
         }
     }
 
-    public void SetActiveChildCount(int amount) 
+    public void LowerActiveChildCount(int amount) 
     {
         // Stops the counter at 0 so deactivations made while the pool is filled don't push it
         // negative.
